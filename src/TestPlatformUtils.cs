@@ -1,0 +1,7 @@
+using UnityEngine;
+using LitJson;
+
+public class TestPlatformUtils : BasePlatformUtils {
+	public override void ShowAlertDialog(string msg,string btText) {
+	}
+}

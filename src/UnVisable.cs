@@ -1,0 +1,44 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ObjectEvent : UnityEngine.Events.UnityEvent<UnityEngine.GameObject>
+{
+}
+/// <summary>
+/// Reports the object every frame while playing once its collider lies wholly outside the screen.
+/// </summary>
+public class UnVisable : MonoBehaviour
+{
+
+   public ObjectEvent OnObjectUnVisable;
+
+   Collider2D render;
+   private bool isVisable = true;
+   Bounds screenBounds;
+   Camera mainCamera;
+   // Use this for initialization
+   void Start () {
+        mainCamera = Camera.main;
+        render = GetComponent<Collider2D>();
+        // Screen corners are captured once at start; later camera size changes are not reflected.
+        screenBounds.min = mainCamera.ScreenToWorldPoint(new Vector3(0,0,0));
+        screenBounds.max = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,0));
+       
+    }
+    
+    // Update is called once per frame
+    void Update () {
+        if (TheGame.Instance.CurrentState == GameState.Playing){
+            // Fires only when the bounds are fully off one side; partly visible objects are still
+            // visible.
+            if (render.bounds.min.x > screenBounds.max.x ||
+            render.bounds.max.x < screenBounds.min.x ||
+            render.bounds.min.y > screenBounds.max.y ||
+            render.bounds.max.y < screenBounds.min.y){              
+                OnObjectUnVisable.Invoke(gameObject);
+            }
+        }
+    }
+
+
+}
