@@ -26,13 +26,13 @@ public class AudioManager : MonoBehaviour {
 
    void Awake () {
         instance = this;
+		// A missing setting defaults to 1, so sound starts on; any nonzero saved value counts as
+		// on.
+		this.isSoundOpened= (0!=PlayerPrefs.GetInt (SoundsOpenOrClose, 1))?true:false;
 	}
    
      void Start()
 	{
-		// A missing setting defaults to 1, so sound starts on; any nonzero saved value counts as
-		// on.
-		this.isSoundOpened= (0!=PlayerPrefs.GetInt (SoundsOpenOrClose, 1))?true:false;
         // Replaces any Inspector-assigned soundSource with the first child's AudioSource, so that
         // child must exist and carry one.
         this.soundSource = this.transform.GetChild(0).GetComponent<AudioSource>();
