@@ -12,7 +12,7 @@ public class MyUtils
         // counterclockwise from +x; for an offset of (-1, 1), atan(-1) is -45, plus 180 gives 135.
         float ang = Mathf.Atan(delt.y / delt.x) * (180 / Mathf.PI);
 
-        if (delt.y > 0 && delt.x < 0)
+        if (delt.y >= 0 && delt.x < 0)
         {
             ang = 180 + ang;
         }
@@ -22,7 +22,7 @@ public class MyUtils
             ang = 180 + ang;
         }
 
-        if (delt.y < 0 && delt.x > 0)
+        if (delt.y < 0 && delt.x >= 0)
         {
             ang = 360 + ang;
         }
