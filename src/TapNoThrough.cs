@@ -28,8 +28,8 @@ public class TapNoThrough : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Accumulates press duration while any finger is down; it is not reset on release, so
-        // later presses keep adding to it.
+        // Accumulates press duration while any finger is down; it starts afresh when a press
+        // begins.
         if (isTouchDown){
             touchTime+=Time.deltaTime;
         }
@@ -38,6 +38,7 @@ public class TapNoThrough : MonoBehaviour
         if (!isTouchDown && Lean.Touch.LeanTouch.Fingers.Count > 0){
             isTouchDown = true;
             isTouchedTarget =false;
+            touchTime = 0;
 
             Vector3 temp = Lean.Touch.LeanTouch.Fingers[0].GetWorldPosition(5.0f,mainCamera);
             Collider2D c = Physics2D.OverlapPoint(new Vector2(temp.x,temp.y));

@@ -51,6 +51,7 @@ public class Throw : BaseAct
     protected override void resetTouchDatas(){
         base.resetTouchDatas();
         passTime =0;
+        fingerList.Clear();
     }
 
     public override void onTouchUp(Lean.Touch.LeanFinger finger)
