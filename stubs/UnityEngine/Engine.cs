@@ -64,7 +64,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs build as a scene load does: every object is made before any gets Awake.</summary>
-        public static void Build(Action build)
+        static void Build(Action build)
         {
             suspend++;
             try { build(); }
@@ -306,7 +306,7 @@ namespace UnityEngine
         static Dictionary<string, string> values = new Dictionary<string, string>();
         static string file;
 
-        /// <summary>The file that keeps the settings between runs; null keeps them in memory only.</summary>
+        /// <summary>The file that keeps the settings between runs, read when named; null starts afresh in memory only.</summary>
         public static string FilePath
         {
             get => file;
@@ -327,7 +327,6 @@ namespace UnityEngine
             values[key] = value;
             if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values));
         }
-        public static void DeleteAll() => values.Clear();
     }
 }
 

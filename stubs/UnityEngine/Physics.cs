@@ -49,8 +49,8 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public bool isKinematic;
-        public float mass = 1;
-        public void AddForce(Vector2 force) => velocity += force / mass * Time.deltaTime;
+        /// <summary>Of mass 1: the velocity gains force × deltaTime.</summary>
+        public void AddForce(Vector2 force) => velocity += force * Time.deltaTime;
     }
 
     public class Collision2D
