@@ -65,7 +65,11 @@ public static class Player
         }
     }
 
-    static void Touch() => Input.SetTouches(fingers.Select((p, i) => new UnityEngine.Touch { fingerId = i, position = Camera.main.WorldToScreenPoint(p) }).ToArray());
+    static void Touch()
+    {
+        bool overUI = Engine.SceneObjects().Any(g => g.activeInHierarchy && Scenes.Panels.Contains(g.name));
+        Input.SetTouches(fingers.Select((p, i) => new UnityEngine.Touch { fingerId = i, position = Camera.main.WorldToScreenPoint(p), overUI = overUI }).ToArray());
+    }
 
     /// <summary>Clicks the active button of that name.</summary>
     static void Press(string name)

@@ -12,6 +12,8 @@ public static class Scenes
 {
     public const string LevelPath = "Levels/Level_";
     public const int LevelCount = 58;
+    /// <summary>The panels that cover the whole screen while shown: a touch on one is over the UI.</summary>
+    public static readonly string[] Panels = { "PausePanel", "FinishedPanel", "OverPanel", "GetHelpDialog", "CommingSoonPanel", "StoreDialog(Clone)", "RequesRatePanel(Clone)" };
     static GameObject[] globals;
 
     /// <summary>Registers both scenes and every prefab with the engine.</summary>

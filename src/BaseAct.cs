@@ -37,13 +37,12 @@ public abstract class BaseAct : MonoBehaviour {
 	public abstract void onSwipe (LeanFinger finger);
 
 	public virtual void onTouchDown(LeanFinger finger){
-		// Ignores touches on UI or outside play, leaving the previous touch state untouched.
+		// Clears the previous touch first, so that a touch on UI or outside play acts on nothing.
+		resetTouchDatas();
 		if (finger.StartedOverGui || finger.IsOverGui || TheGame.Instance.CurrentState != GameState.Playing) {
 			return;
 		}
 
-		// Clears the previous touch before testing the new one.
-		resetTouchDatas();
 		checkIsTouched (finger);
 		OnActStartEvent.Invoke (gameObject, finger);
 	}

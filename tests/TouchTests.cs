@@ -213,6 +213,29 @@ public class TouchTests
     }
 
     [Fact]
+    public void APanelShownTakesTheTouches()
+    {
+        Play.Level<Level_2>(2, l => Play.Obj("正确答案", l).With<Tap>(l));
+        Play.Do("press PauseGame");
+        Play.Tap(0, 0);
+        Assert.Equal(0, Play.Coins);
+        Play.Do("press ResumeGame");
+        Play.Tap(0, 0);
+        Assert.True(Play.Solved());
+    }
+
+    [Fact]
+    public void AfterARightAnswerATouchElsewhereActsOnNothing()
+    {
+        Play.Level<Level_2>(2, l => { var g = Play.Obj("正确答案", l); Rec(g.With<Tap>(l).OnActFinishedEvent, "t"); g.With<Drag>(l); });
+        Play.Tap(0, 0);
+        Play.Tap(2, 2);
+        Play.Drag(2, 2, 1, 0);
+        Assert.Equal(new[] { "正确答案t" }, hits);
+        Assert.Equal(0, Play.Find("正确答案").transform.position.x);
+    }
+
+    [Fact]
     public void SequenceAnimationsStepAndLoop()
     {
         foreach (var image in new[] { true, false })
