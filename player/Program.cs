@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -16,10 +18,13 @@ public static class Player
     public const float FrameTime = 1f / 60;
     const int MoveFrames = 4;
     static Vector3[] fingers = new Vector3[0];
+    /// <summary>Set by Main: frames then keep to real time, so that a wait lasts its seconds; the tests run them unpaced.</summary>
+    static bool paced;
 
     public static void Main(string[] args)
     {
         PlayerPrefs.FilePath = args.Length > 0 ? args[0] : "playerprefs.json";
+        paced = true;
         Start();
         string line;
         while ((line = Console.ReadLine()) != null) Run(line);
@@ -35,7 +40,13 @@ public static class Player
 
     public static void Frames(int count)
     {
-        for (int i = 0; i < count; i++) Engine.Step(FrameTime);
+        var clock = Stopwatch.StartNew();
+        for (int i = 0; i < count; i++)
+        {
+            Engine.Step(FrameTime);
+            double ahead = (i + 1) * FrameTime - clock.Elapsed.TotalSeconds;
+            if (paced && ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+        }
     }
 
     public static void Run(string line)
@@ -79,7 +90,7 @@ public static class Player
         else button.onClick.Invoke();
     }
 
-    /// <summary>Prints each active object of the scene under its parent, with its text or sprite.</summary>
+    /// <summary>Prints each active object of the scene under its parent, with its text or sprite (by name, else by size).</summary>
     static void Show()
     {
         Console.WriteLine("-- screen --");
@@ -87,8 +98,9 @@ public static class Player
         {
             int depth = 0;
             for (var t = g.transform.parent; t != null; t = t.parent) depth++;
+            var sprite = g.GetComponent<Image>()?.sprite ?? g.GetComponent<SpriteRenderer>()?.sprite;
             string what = g.GetComponent<Text>()?.text ?? g.GetComponent<TextMesh>()?.text
-                ?? g.GetComponent<Image>()?.sprite?.name ?? g.GetComponent<SpriteRenderer>()?.sprite?.name;
+                ?? (sprite != null && string.IsNullOrEmpty(sprite.name) ? $"image {sprite.rect.width}x{sprite.rect.height}" : sprite?.name);
             Console.WriteLine(new string(' ', 2 * depth) + g.name + (string.IsNullOrEmpty(what) ? "" : ": " + what));
         }
     }

@@ -92,6 +92,7 @@ public static class Scenes
     static void BuildStartScene()
     {
         Common();
+        Lean.Localization.LeanLocalization.AddPhrase("English", "Share_Msg", "Can you solve all 56 puzzles? Try this game!");
         var canvas = Canvas();
         var ui = canvas.gameObject.AddComponent<StartSceneUI>();
         Press("startGame", canvas, ui.startGame);

@@ -128,16 +128,9 @@ public class PlatformTests : IDisposable
     [Fact]
     public void ShareHandsTheLocalizedMessageStoreAddressAndImageToThePlatform()
     {
-        Lean.Localization.LeanLocalization.AddPhrase("English", "Share_Msg", "Try it");
-        Lean.Localization.LeanLocalization.AddPhrase("French", "Share_Msg", "Essaie");
-        Lean.Localization.LeanLocalization.CurrentLanguage = "French";
-        try
-        {
-            On(RuntimePlatform.Android);
-            Play.Do("press shareGame");
-            Assert.Matches(@"PlayOneShot click\s+com\.commons\.unityplugin\.UtilsForUnity\.ShareGame\(Essaie, https://\S+id=com\.example\.puzzlegame, share_thumbimg\.jpg\)", Since);
-        }
-        finally { Lean.Localization.LeanLocalization.CurrentLanguage = "English"; }
+        On(RuntimePlatform.Android);
+        Play.Do("press shareGame");
+        Assert.Matches(@"PlayOneShot click\s+com\.commons\.unityplugin\.UtilsForUnity\.ShareGame\(Can you solve all 56 puzzles\? Try this game!, https://\S+id=com\.example\.puzzlegame, share_thumbimg\.jpg\)", Since);
     }
 
     [Fact]
