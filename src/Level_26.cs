@@ -53,8 +53,9 @@ public class Level_26 : BaseLevel
 
     public override void onDrag(GameObject obj, LeanFinger finger)
     {
-        // Errors count only while the game is playing, so drags after the win are not penalised.
-        if(TheGame.Instance.CurrentState == GameState.Playing)
+        // Errors count only while the game is playing, so drags after the win are not penalised;
+        // the water is the one object meant to be dragged.
+        if(TheGame.Instance.CurrentState == GameState.Playing && !obj.name.Equals("水"))
         {
             obj.transform.position = currentPos;
             AnswerError(1);

@@ -35,16 +35,17 @@ public class Level_28 : BaseLevel
     {
         if(obj.name.Equals("车"))
         {
-            // The release counts only if the finger is still over the car; otherwise the car stays
-            // kinematic and isTouchCar stays true.
+            // Any release hands the car back to tilt; it is placed or returned only if the finger is
+            // still over the car.
+            isTouchCar = false;
+            car.isKinematic = false;
             if(obj.GetComponent<SpriteRenderer>().bounds.Contains(finger.GetWorldPosition(5, mainCamera)))
             {
-                isTouchCar = false;
-                car.isKinematic = false;
                 if(park.bounds.Contains(obj.transform.position))
                 {
                     obj.transform.position = park.transform.position;
                     AnswerCorrect();
+                    isFinished = true;
                 }
                 else
                 {

@@ -14,6 +14,7 @@ public class Level_40 : BaseLevel {
     public void OnHoldStart(GameObject obj, LeanFinger finger) {
         if (obj.GetComponent<SpriteRenderer>().bounds.Contains(finger.GetWorldPosition(5f, mainCamera))) {
             isHolding = true;
+            holdTime = 0;
         }
     }
 
@@ -21,11 +22,11 @@ public class Level_40 : BaseLevel {
         if (isHolding) {
             if (obj.GetComponent<SpriteRenderer>().bounds.Contains(finger.GetWorldPosition(5f, mainCamera))) {
                 holdTime += Time.deltaTime;
-                // This repeats on every hold frame after 3 s, so the tween and AnswerCorrect can
-                // fire more than once.
+                // The hold ends here, so the tween and AnswerCorrect fire once.
                 if (holdTime > 3f) {
                     paper.DOMoveY(-3.17f, 0.8f);
                     AnswerCorrect();
+                    isHolding = false;
                 }
             } else {
                 isHolding = false;

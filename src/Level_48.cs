@@ -79,6 +79,7 @@ public class Level_48 : BaseLevel
         {
             AnswerError(1);
             currentIndex = 0;
+            StopAllCoroutines();
             showButtons();
         }
         if (currentIndex >= buttons.Length)

@@ -41,8 +41,7 @@ public class Level_58 : BaseLevel
 
     public void onTap(LeanFinger finger)
     {
-        // Always uses the first active finger, not the finger passed in.
-        Vector3 screenPos = LeanTouch.Fingers[0].GetWorldPosition(5, mainCamera);
+        Vector3 screenPos = finger.GetWorldPosition(5, mainCamera);
         Vector2 pos = new Vector2(screenPos.x, screenPos.y);
         for (int i=0; i<tapObjects.Length; i++)
         {

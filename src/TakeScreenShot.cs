@@ -30,6 +30,7 @@ public class TakeScreenShot : MonoBehaviour {
 		texture.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0, true);
 		texture.Apply ();
 		byte[] imgByte = texture.EncodeToPNG ();
+		Destroy (texture);
 		File.WriteAllBytes ("/Users/jdoe/Desktop/Tscreenshot" + count + ".png", imgByte);
 	}
 }

@@ -182,9 +182,10 @@ public class Level30Tests
         Assert.Equal(4, Play.Hearts);
         Play.Do("touch 0 0", "wait 2", "move 2 0", "move -2 0", "wait 1.5", "lift");
         Assert.Equal(0, Play.Coins);
-        Play.Hold(0, 0, 3.1f);
-        Assert.True(Play.Solved());
+        Play.Do("touch 0 0", "wait 3.95");
         Assert.Equal(-3.17f, At("纸").y, 2);
+        Play.Do("lift");
+        Assert.True(Play.Solved());
     }
 
     [Fact]

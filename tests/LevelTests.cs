@@ -295,10 +295,13 @@ public class LevelTests
     [Fact]
     public void Level26WaterDrainedDown()
     {
-        Play.Level<Level_26>(26, l => { var w = Play.Obj("水", l, 0, 0, 2, 4).AddComponent<FingerMove>(); w.OnActStartEvent.AddListener(l.OnActStart); w.OnFingerMoveEvent.AddListener(l.OnFingerMove); var d = Play.Obj("鱼", l, 2, 2).With<Drag>(l); d.OnActStartEvent.AddListener(l.OnActStart); l.fishs = new[] { d.transform }; l.targetPos = new Vector3(0, -2, 0); });
+        Play.Level<Level_26>(26, l => { var w = Play.Obj("水", l, 0, 0, 2, 4).AddComponent<FingerMove>(); w.OnActStartEvent.AddListener(l.OnActStart); w.OnFingerMoveEvent.AddListener(l.OnFingerMove); w.OnActFinishedEvent.AddListener(l.onDrag); var d = Play.Obj("鱼", l, 2, 2).With<Drag>(l); d.OnActStartEvent.AddListener(l.OnActStart); l.fishs = new[] { d.transform }; l.targetPos = new Vector3(0, -2, 0); });
         Play.Drag(2, 2, -1, 0);
         Assert.Equal(new Vector3(2, 2, 0), Play.Find("鱼").transform.position);
         Assert.Equal(4, Play.Hearts);
+        Play.Swipe(0, 1, 0, -1);
+        Assert.Equal(4, Play.Hearts);
+        Assert.Equal(Vector3.zero, Play.Find("水").transform.position);
         Play.Swipe(0, 1, 0, -4.5f);
         Assert.True(Play.Find("水").transform.localScale.y < .2f);
         Assert.Equal(new Vector3(0, -2, 0), Play.Find("鱼").transform.position);
