@@ -48,8 +48,8 @@ public class GameLogic : MonoBehaviour {
         
         // Tall screens with height at least twice width get a larger camera view, scaled
         // background and lowered top bar.
-        float raio = Screen.height*1.0f/(Screen.width*1.0f);
-        if (raio >=2){
+        float ratio = Screen.height*1.0f/(Screen.width*1.0f);
+        if (ratio >=2){
             Camera.main.orthographicSize = 7.69f;
             bg.localScale = new Vector3(2.3f,2.3f,1);
             topBar.anchoredPosition = new Vector2(topBar.anchoredPosition.x,-170);

@@ -25,7 +25,7 @@ public class ImageSequenceAnimation : MonoBehaviour
     private Image image;
 
     private State currentState = State.waitting;
-    private float detalTime = 0;
+    private float passTime = 0;
     private int currentFrameIndex = 0;
     private int totalFramesCount;
     
@@ -50,9 +50,9 @@ public class ImageSequenceAnimation : MonoBehaviour
         {
             // Time is added only on Updates that do not switch frames, so each frame lasts a
             // little longer than interval, about 0.12 s for 0.1 at 60 fps.
-            if (detalTime >= interval)
+            if (passTime >= interval)
             {
-                detalTime = 0;
+                passTime = 0;
                 currentFrameIndex++;
                 if (currentFrameIndex < totalFramesCount)
                 {
@@ -75,7 +75,7 @@ public class ImageSequenceAnimation : MonoBehaviour
                 }
             }
             else {
-                detalTime += Time.deltaTime;
+                passTime += Time.deltaTime;
             }
         }
     }
@@ -95,7 +95,7 @@ public class ImageSequenceAnimation : MonoBehaviour
         currentState = State.playing;
         currentFrameIndex = 0;
         image.sprite = sprites[currentFrameIndex];
-        detalTime = 0;
+        passTime = 0;
     }
 
     public void Stop()
@@ -103,6 +103,6 @@ public class ImageSequenceAnimation : MonoBehaviour
         currentState = State.stoped;
         currentFrameIndex = 0;
         image.sprite = sprites[currentFrameIndex];
-        detalTime = 0;
+        passTime = 0;
     }
 }

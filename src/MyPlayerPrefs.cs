@@ -32,17 +32,17 @@ public class MyPlayerPrefs
         // ECB mode with a fixed key uses no IV, so the same name always encrypts to the same text;
         // that is what lets GetString find the entry SetString wrote.
         string keyEncode = MyPlayerPrefs.Encrypt(key);
-        string valuwEncode;
+        string valueEncode;
         // An empty value is stored as an empty string and read back without decryption.
         if (value.Length == 0)
         {
-            valuwEncode = "";
+            valueEncode = "";
         }
         else
         {
-            valuwEncode = MyPlayerPrefs.Encrypt(value);
+            valueEncode = MyPlayerPrefs.Encrypt(value);
         }
-        UnityEngine.PlayerPrefs.SetString(keyEncode, valuwEncode);
+        UnityEngine.PlayerPrefs.SetString(keyEncode, valueEncode);
     }
 
     public static float GetFloat(string key)

@@ -64,18 +64,18 @@ public class MyRecommendAD : MonoBehaviour {
 				JsonData data = JsonMapper.ToObject (uwr.downloadHandler.text);
 
 				bool appFilterContainsMe = true;
-				JsonData filers = data ["filters"];
+				JsonData filters = data ["filters"];
 				if (Application.platform == RuntimePlatform.Android) {
-					for (int i = 0; i < filers.Count; i++) {
+					for (int i = 0; i < filters.Count; i++) {
 						// A filter entry matching this app's id suppresses the popup for this app.
-						if ("YOUR_APP_ID".Equals (filers [i] ["androidId"].ToString ())) {
+						if ("YOUR_APP_ID".Equals (filters [i] ["androidId"].ToString ())) {
 							appFilterContainsMe = false;
 							break;
 						}
 					}
 				}else if(Application.platform == RuntimePlatform.IPhonePlayer) {
-					for (int i = 0; i < filers.Count; i++) {
-						if ("YOUR_APP_ID".Equals (filers [i] ["iosId"].ToString ())) {
+					for (int i = 0; i < filters.Count; i++) {
+						if ("YOUR_APP_ID".Equals (filters [i] ["iosId"].ToString ())) {
 							appFilterContainsMe = false;
 							break;
 						}

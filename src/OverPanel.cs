@@ -87,9 +87,9 @@ public class OverPanel : MonoBehaviour {
         checkContinuePanel.SetActive(false);
     }
 
-    public void OnWatchADFinished(string taksName){
+    public void OnWatchADFinished(string taskName){
         //视屏广告中的继续
-        if ("forcontinue".Equals(taksName)){
+        if ("forcontinue".Equals(taskName)){
             logic.RestartGame();
             gameObject.SetActive(false);
         }

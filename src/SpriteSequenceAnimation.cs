@@ -24,7 +24,7 @@ public class SpriteSequenceAnimation : MonoBehaviour
     private SpriteRenderer spRenderer;
 
     private State currentState = State.waitting;
-    private float detalTime = 0;
+    private float passTime = 0;
     private int currentFrameIndex = 0;
     private int totalFramesCount;
 
@@ -48,9 +48,9 @@ public class SpriteSequenceAnimation : MonoBehaviour
         {
             // The tick that changes sprite adds no time, so each sprite stays one Update longer
             // than interval alone would give.
-            if (detalTime >= interval)
+            if (passTime >= interval)
             {
-                detalTime = 0;
+                passTime = 0;
                 currentFrameIndex++;
                 if (currentFrameIndex < totalFramesCount)
                 {
@@ -72,7 +72,7 @@ public class SpriteSequenceAnimation : MonoBehaviour
             }
             else
             {
-                detalTime += Time.deltaTime;
+                passTime += Time.deltaTime;
             }
         }
     }
@@ -96,7 +96,7 @@ public class SpriteSequenceAnimation : MonoBehaviour
         currentState = State.playing;
         currentFrameIndex = 0;
         spRenderer.sprite = sprites[currentFrameIndex];
-        detalTime = 0;
+        passTime = 0;
     }
 
     public void Stop()
@@ -104,6 +104,6 @@ public class SpriteSequenceAnimation : MonoBehaviour
         currentState = State.stoped;
         currentFrameIndex = 0;
         spRenderer.sprite = sprites[currentFrameIndex];
-        detalTime = 0;
+        passTime = 0;
     }
 }
