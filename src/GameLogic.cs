@@ -106,9 +106,9 @@ public class GameLogic : MonoBehaviour {
             AudioManager.Instance.PlaySound(CorrectSound);
 
             //增加金币
-            int tempCount = MyPlayerPrefs.GetInt("KEY_COIN_COUNT");
-            tempCount+=1;
-            MyPlayerPrefs.SetInt("KEY_COIN_COUNT",tempCount);
+            int coinCount = MyPlayerPrefs.GetInt("KEY_COIN_COUNT");
+            coinCount+=1;
+            MyPlayerPrefs.SetInt("KEY_COIN_COUNT",coinCount);
             UpdateCoinsText();
             
             StartCoroutine(showFinishedPanel());           
@@ -174,8 +174,8 @@ public class GameLogic : MonoBehaviour {
     public void GetCoins(){
         AudioManager.Instance.PlayClickSound();
 
-        GameObject data = Instantiate(Resources.Load("StoreDialog",typeof(GameObject)) as GameObject, transform);
-        StoreDialog dialog = data.GetComponent<StoreDialog>();
+        GameObject storeObject = Instantiate(Resources.Load("StoreDialog",typeof(GameObject)) as GameObject, transform);
+        StoreDialog dialog = storeObject.GetComponent<StoreDialog>();
         dialog.OnCoinsAddedEvent.AddListener(UpdateCoinsText);
     }
     //关闭游戏

@@ -80,8 +80,8 @@ public class GetHelpDialog : MonoBehaviour {
         AudioManager.Instance.PlayClickSound();
         gameObject.SetActive(false);
         // Opens the store beside the dialog, since the dialog itself was just hidden.
-        GameObject data = Instantiate(Resources.Load("StoreDialog",typeof(GameObject)) as GameObject, transform.parent);
-        StoreDialog dialog = data.GetComponent<StoreDialog>();
+        GameObject storeObject = Instantiate(Resources.Load("StoreDialog",typeof(GameObject)) as GameObject, transform.parent);
+        StoreDialog dialog = storeObject.GetComponent<StoreDialog>();
         dialog.OnCoinsAddedEvent.AddListener(logic.UpdateCoinsText);
     }
 

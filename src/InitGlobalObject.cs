@@ -11,11 +11,11 @@ public class InitGlobalObject : MonoBehaviour {
 		for (var i = 0; i < objectPrefabs.Length; i++) {		
 			// Matches on name, so a same-named object already in the scene blocks creation.
 			if (GameObject.Find (objectPrefabs [i].name) == null) {
-				GameObject prefabs = Instantiate (objectPrefabs [i], Vector3.zero, Quaternion.identity);
+				GameObject globalObject = Instantiate (objectPrefabs [i], Vector3.zero, Quaternion.identity);
 				// Renaming drops the "(Clone)" suffix so Find matches it when this runs again
 				// after a later scene load.
-				prefabs.name = objectPrefabs [i].name;
-				DontDestroyOnLoad (prefabs);
+				globalObject.name = objectPrefabs [i].name;
+				DontDestroyOnLoad (globalObject);
 			}
 		}
 		Destroy (gameObject);

@@ -53,10 +53,10 @@ public class Level_46 : BaseLevel
         {
             for (int i=0; i<numbers.Length; i++)
             {
-                SpriteRenderer sprite = numbers[i];
-                if (obj.name.Equals(sprite.gameObject.name))
+                SpriteRenderer number = numbers[i];
+                if (obj.name.Equals(number.gameObject.name))
                 {
-                    sprite.color = choosedColor;
+                    number.color = choosedColor;
                     currentState = ActionState.WaitShake;
                     userChoose = i;
                     // The result is rolled at choose time, so the dice face is fixed before the
@@ -64,7 +64,7 @@ public class Level_46 : BaseLevel
                     randomResult = Random.Range(0, numbers.Length);
                 } else
                 {
-                    sprite.color = Color.white;
+                    number.color = Color.white;
                 }
             }
         }

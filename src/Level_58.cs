@@ -41,8 +41,8 @@ public class Level_58 : BaseLevel
 
     public void onTap(LeanFinger finger)
     {
-        Vector3 screenPos = finger.GetWorldPosition(5, mainCamera);
-        Vector2 pos = new Vector2(screenPos.x, screenPos.y);
+        Vector3 worldPos = finger.GetWorldPosition(5, mainCamera);
+        Vector2 pos = new Vector2(worldPos.x, worldPos.y);
         for (int i=0; i<tapObjects.Length; i++)
         {
             if (tapObjects[i].OverlapPoint(pos))

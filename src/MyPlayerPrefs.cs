@@ -98,7 +98,7 @@ public class MyPlayerPrefs
         }
     }
 
-    private static string Encrypt(string toE)
+    private static string Encrypt(string plainText)
     {
         byte[] byKey = ASCIIEncoding.UTF8.GetBytes(key);
         RijndaelManaged rijndaelManaged = new RijndaelManaged();
@@ -106,12 +106,12 @@ public class MyPlayerPrefs
         rijndaelManaged.Mode = CipherMode.ECB;
         rijndaelManaged.Padding = PaddingMode.PKCS7;
         ICryptoTransform cryptoTransform = rijndaelManaged.CreateEncryptor();
-        byte[] inputBuffer = UTF8Encoding.UTF8.GetBytes(toE);
+        byte[] inputBuffer = UTF8Encoding.UTF8.GetBytes(plainText);
         byte[] bResult = cryptoTransform.TransformFinalBlock(inputBuffer, 0, inputBuffer.Length);
         return Convert.ToBase64String(bResult, 0, bResult.Length);
     }
 
-    private static string Decrypt(string toD)
+    private static string Decrypt(string cipherText)
     {
         byte[] byKey = ASCIIEncoding.UTF8.GetBytes(key);
         RijndaelManaged rijndaelManaged = new RijndaelManaged();
@@ -121,7 +121,7 @@ public class MyPlayerPrefs
         ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
         // Stored text that is not valid Base64 makes FromBase64String throw, and the exception
         // reaches the caller.
-        byte[] inputBuffer = Convert.FromBase64String(toD);
+        byte[] inputBuffer = Convert.FromBase64String(cipherText);
         byte[] bResult = cryptoTransform.TransformFinalBlock(inputBuffer, 0, inputBuffer.Length);
         return UTF8Encoding.UTF8.GetString(bResult, 0, bResult.Length);
     }

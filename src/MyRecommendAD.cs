@@ -134,8 +134,8 @@ public class MyRecommendAD : MonoBehaviour {
 					if (appItems.Count > 0) {
 						// The upper bound is exclusive for ints, so any index from 0 to Count-1
 						// can be picked.
-						int id = Random.Range (0, appItems.Count);
-						currentAppItem = appItems [id];
+						int index = Random.Range (0, appItems.Count);
+						currentAppItem = appItems [index];
 						using (UnityWebRequest uwr1 = UnityWebRequestTexture.GetTexture (currentAppItem.imageUrl)) {
 							uwr1.timeout = 7;
 							yield return uwr1.SendWebRequest ();

@@ -75,8 +75,8 @@ public class OverPanel : MonoBehaviour {
     //打开商店
     public void OpenStore(){
          AudioManager.Instance.PlayClickSound();
-        GameObject data = Instantiate(Resources.Load("StoreDialog",typeof(GameObject)) as GameObject, transform.parent);
-        StoreDialog dialog = data.GetComponent<StoreDialog>();
+        GameObject storeObject = Instantiate(Resources.Load("StoreDialog",typeof(GameObject)) as GameObject, transform.parent);
+        StoreDialog dialog = storeObject.GetComponent<StoreDialog>();
         dialog.OnCoinsAddedEvent.AddListener(logic.UpdateCoinsText);
         checkContinuePanel.SetActive(false);
     }

@@ -40,14 +40,14 @@ public class TapNoThrough : MonoBehaviour
             isTouchedTarget =false;
             touchTime = 0;
 
-            Vector3 temp = Lean.Touch.LeanTouch.Fingers[0].GetWorldPosition(5.0f,mainCamera);
-            Collider2D c = Physics2D.OverlapPoint(new Vector2(temp.x,temp.y));
+            Vector3 worldPos = Lean.Touch.LeanTouch.Fingers[0].GetWorldPosition(5.0f,mainCamera);
+            Collider2D hit = Physics2D.OverlapPoint(new Vector2(worldPos.x,worldPos.y));
 
-            if (c != null){
-                Debug.Log("temp name = "+c.gameObject.name);
+            if (hit != null){
+                Debug.Log("hit name = "+hit.gameObject.name);
                 // Matches by name, so another collider sharing this object's name also counts as a
                 // hit.
-                if (c.gameObject.name.Equals(gameObject.name)){
+                if (hit.gameObject.name.Equals(gameObject.name)){
                     isTouchedTarget = true;
                 }
             }

@@ -20,12 +20,12 @@ public class Throw : BaseAct
         if (isTouched && !finger.StartedOverGui && !finger.IsOverGui && Lean.Touch.LeanTouch.Fingers.Count == 1)
         {
             if (isMoved){
-                Vector2 move = finger.ScreenDelta;
+                Vector2 screenDelta = finger.ScreenDelta;
                 // Moves in screen space so the object follows the finger pixel for pixel
                 // regardless of camera size.
-                Vector3 m = mainCamera.WorldToScreenPoint(transform.position);
-                m+= (Vector3)move;
-                transform.position = mainCamera.ScreenToWorldPoint(m);
+                Vector3 screenPoint = mainCamera.WorldToScreenPoint(transform.position);
+                screenPoint+= (Vector3)screenDelta;
+                transform.position = mainCamera.ScreenToWorldPoint(screenPoint);
 
                 //record
                 FingerRecord record;
@@ -58,24 +58,24 @@ public class Throw : BaseAct
     {
         // Needs two samples to get a direction; a release without dragging throws nothing.
         if (fingerList.Count > 1){
-            Vector3 tempend = fingerList[fingerList.Count -1].pos;            
-            Vector3 tempbegin = fingerList[fingerList.Count -2].pos;
-            Vector3 dir = tempend - tempbegin;            
+            Vector3 endPos = fingerList[fingerList.Count -1].pos;            
+            Vector3 beginPos = fingerList[fingerList.Count -2].pos;
+            Vector3 dir = endPos - beginPos;            
             // If both samples share a frame time the division gives infinity or NaN; infinity is
             // capped to 50 below.
-            float tempTime = fingerList[fingerList.Count -1].time - fingerList[fingerList.Count -2].time;
-            float speed = Vector3.Distance(tempend,tempbegin)/tempTime;
+            float duration = fingerList[fingerList.Count -1].time - fingerList[fingerList.Count -2].time;
+            float speed = Vector3.Distance(endPos,beginPos)/duration;
             if (speed > 50){
                 speed = 50;
             }
             Debug.Log("speed = "+speed);
             // Slow releases below 1.5 units per second just drop the object in place.
             if (speed > 1.5f){
-                Vector3 sp = dir.normalized *speed;
+                Vector3 velocity = dir.normalized *speed;
                 // Kills any running tween first so throws do not stack.
                 transform.DOKill();
                 // Travels three times the speed vector over 3 seconds; speed 10 moves 30 units.
-                transform.DOMove(transform.position + sp*3,3);                              
+                transform.DOMove(transform.position + velocity*3,3);                              
             }
             
         }

@@ -12,14 +12,14 @@ public class UnVisable : MonoBehaviour
 
    public ObjectEvent OnObjectUnVisable;
 
-   Collider2D render;
+   Collider2D shape;
    private bool isVisable = true;
    Bounds screenBounds;
    Camera mainCamera;
    // Use this for initialization
    void Start () {
         mainCamera = Camera.main;
-        render = GetComponent<Collider2D>();
+        shape = GetComponent<Collider2D>();
         // Screen corners are captured once at start; later camera size changes are not reflected.
         screenBounds.min = mainCamera.ScreenToWorldPoint(new Vector3(0,0,0));
         screenBounds.max = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,0));
@@ -31,10 +31,10 @@ public class UnVisable : MonoBehaviour
         if (TheGame.Instance.CurrentState == GameState.Playing){
             // Fires only when the bounds are fully off one side; partly visible objects are still
             // visible.
-            if (render.bounds.min.x > screenBounds.max.x ||
-            render.bounds.max.x < screenBounds.min.x ||
-            render.bounds.min.y > screenBounds.max.y ||
-            render.bounds.max.y < screenBounds.min.y){              
+            if (shape.bounds.min.x > screenBounds.max.x ||
+            shape.bounds.max.x < screenBounds.min.x ||
+            shape.bounds.min.y > screenBounds.max.y ||
+            shape.bounds.max.y < screenBounds.min.y){              
                 OnObjectUnVisable.Invoke(gameObject);
             }
         }
