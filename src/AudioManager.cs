@@ -28,7 +28,7 @@ public class AudioManager : MonoBehaviour {
         instance = this;
 		// A missing setting defaults to 1, so sound starts on; any nonzero saved value counts as
 		// on.
-		this.isSoundOpened= (0!=PlayerPrefs.GetInt (SoundsOpenOrClose, 1))?true:false;
+		this.isSoundOpened= 0!=PlayerPrefs.GetInt (SoundsOpenOrClose, 1);
 	}
    
      void Start()

@@ -66,7 +66,7 @@ public class CrossPlatform : MonoBehaviour
         // null throws.
         loaddingDialog = GameObject.Find("ScreenADLoaddingDialog");
         loaddingDialog.SetActive(false);
-        this.gameObject.transform.localScale = new Vector3(1, 1, 1);
+        this.gameObject.transform.localScale = Vector3.one;
     }
 
 

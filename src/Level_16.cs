@@ -66,7 +66,7 @@ public class Level_16 : BaseLevel
             {
                 // A miss puts the goal back at its start and restarts the loop; the old sequence
                 // is killed first so two tweens never drive the door at once.
-                door.position = new Vector3(2.59f, -2.6f, 0f);
+                door.position = new Vector3(2.59f, doorStartY, 0f);
                 if(doorSe != null)
                 {
                     doorSe.Kill();

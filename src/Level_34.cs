@@ -34,7 +34,7 @@ public class Level_34 : BaseLevel {
 
         se = DOTween.Sequence();
         float y = Random.Range(-4.34f, 2.21f);
-        bigBird.localScale = Random.Range(1f, 1.5f) * new Vector3(1f, 1f, 1f);
+        bigBird.localScale = Random.Range(1f, 1.5f) * Vector3.one;
         int randomIndex = Random.Range(0, 2);
         // After the 9th valid tap, every pass goes left to right (y rotation 180), so the big bird
         // can no longer be tapped correctly.
@@ -45,7 +45,7 @@ public class Level_34 : BaseLevel {
         } else {
             if (randomIndex == 0) {
                 bigBird.transform.position = new Vector3(6f, y, bigBird.position.z);
-                bigBird.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+                bigBird.transform.localEulerAngles = Vector3.zero;
                 se.Append(bigBird.DOMoveX(-6f, 2f).SetEase(Ease.Linear));
             } else {
                 bigBird.transform.position = new Vector3(-6f, y, bigBird.position.z);

@@ -16,7 +16,7 @@ public class Level_41 : BaseLevel {
 
     public void OnActStart(GameObject obj, LeanFinger finger) {
         if (obj.GetComponent<Collider2D>().bounds.Contains(finger.GetWorldPosition(5f, mainCamera))) {
-            firstPos = obj.GetComponent<Transform>().position;
+            firstPos = obj.transform.position;
         }
     }
 

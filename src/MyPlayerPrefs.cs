@@ -93,8 +93,7 @@ public class MyPlayerPrefs
         }
         else
         {
-            string value = MyPlayerPrefs.Decrypt(valueEncode);
-            return value;
+            return MyPlayerPrefs.Decrypt(valueEncode);
         }
     }
 

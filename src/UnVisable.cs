@@ -21,7 +21,7 @@ public class UnVisable : MonoBehaviour
         mainCamera = Camera.main;
         shape = GetComponent<Collider2D>();
         // Screen corners are captured once at start; later camera size changes are not reflected.
-        screenBounds.min = mainCamera.ScreenToWorldPoint(new Vector3(0,0,0));
+        screenBounds.min = mainCamera.ScreenToWorldPoint(Vector3.zero);
         screenBounds.max = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width,Screen.height,0));
        
     }
